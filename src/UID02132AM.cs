@@ -582,6 +582,7 @@ namespace Ixlelin.UserPanel
 			objCondition = objRetrieveEntity.NewCondition();
 			objCondition.Equals(AVLMTBMEntity.Field.ITEM_NO, _Entity.ITEM_NO);
 			objCondition.Equals(AVLMTBMEntity.Field.VEN_CODE, _Entity.VEN_CODE);
+			_DataPermission.TABLE_NAME = "AVLMTBM";
 			_DataPermission.UpdateCondition(objCondition);
 			EntityObject objRetrieve = Trans.RetrieveEntity(objRetrieveEntity);
 			if (objRetrieve != null)

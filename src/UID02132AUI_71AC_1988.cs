@@ -92,9 +92,7 @@ namespace Ixlelin.UserPanel
 					_XEventArgs.Data["LOOKUP_DATA"] = _UID02132AV.ZZLookup;
 					_XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "ITEM_NO";
 					_UID02132AV.ZZPanels["UID02132A", "lookup"] = _UID02132AV.ZZLookup;
-					// The stored column here is the lookup text, not "ITEM_NO", so ACTIVETAB later
-					// restores the lookup text as ZZWebOption.
-					_UID02132AV.ZZPanels["UID02132A", "column"] = _UID02132AV.ZZLookup;
+					_UID02132AV.ZZPanels["UID02132A", "column"] = "ITEM_NO";
 				}
 				#endregion
 			}
