@@ -1,23 +1,21 @@
 #!/bin/bash
 # Builds, prepares the database and serves src/ through fastcgi-mono-server4 behind nginx.
-# APP_ROOT / SCHEMA override the app folder and schema (trials only; the build is skipped then).
 set -euo pipefail
 cd "$(dirname "$(readlink -f "$0")")/.."
 repo=$PWD run=$PWD/.run
-root=$(readlink -f "${APP_ROOT:-src}")
-schema=${SCHEMA:-db/schema.sql}
+root=$PWD/src
 fport=${FASTCGI_PORT:-9000} hport=${HTTP_PORT:-8080}
 url="http://127.0.0.1:$hport/UID02132A.aspx?ZZLiveBlock=LB-ADMIN"
 
 "$repo/host/stop.sh" >/dev/null
 mkdir -p "$run"
-[ -n "${APP_ROOT:-}" ] || dotnet build src/UID02132A.csproj -nologo -v q
+dotnet build src/UID02132A.csproj -nologo -v q
 
 db=$root/App_Data/UID02132A.db
 if [ ! -f "$db" ]; then
 	mkdir -p "$root/App_Data"
 	rm -f "$db.tmp"
-	sqlite3 -bail "$db.tmp" < "$schema"
+	sqlite3 -bail "$db.tmp" < db/schema.sql
 	mv "$db.tmp" "$db"
 fi
 
