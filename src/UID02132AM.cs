@@ -203,7 +203,7 @@ namespace Ixlelin.UserPanel
 
             QueryRows drRow = new QueryRows(Trans);
             drRow.CommandText = objZZQLite.SQLStatement;
-            drRow.Top = 10;
+            drRow.Top = objEventArgs.Top;
             drRow.Open();
 
             Wxf objWxf = new Wxf();

@@ -27,6 +27,9 @@ namespace UID02132A.Tests
 			objEventArgs.Data["T2"] = "AVLMTBM.ITEM_NO";
 			objEventArgs.Data["V2"] = "1002";
 			Assert.Single(Model("ADMIN").Search(objEventArgs, new UID02132AE()).Wxf.Rows);
+			XEventArgs objAll = new XEventArgs();
+			objAll.Top = 3;
+			Assert.Equal(3, Model("ADMIN").Search(objAll, new UID02132AE()).Wxf.Rows.Count);
 			Assert.Equal("NotAccessRight", Model("NOBODY").Search(objEventArgs, new UID02132AE()).Exceptions[0].Logistic);
 		}
 
