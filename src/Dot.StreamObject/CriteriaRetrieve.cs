@@ -63,17 +63,12 @@ namespace Dot.StreamObject
 		/// </summary>
 		internal string Column(string cColumn)
 		{
-			string cName = cColumn.Trim();
-			if (cName.StartsWith(_TableName + ".", StringComparison.OrdinalIgnoreCase))
-			{
-				cName = cName.Substring(_TableName.Length + 1);
-			}
 			foreach (PropertyInfo objProperty in _Properties)
 			{
-				string cMapped = AttributeMapping.Of(objProperty).ColumnName;
-				if (cName != "" && string.Equals(cMapped, cName, StringComparison.OrdinalIgnoreCase))
+				AttributeMapping objMapping = AttributeMapping.Of(objProperty);
+				if (objMapping.Names(cColumn))
 				{
-					return cMapped;
+					return objMapping.ColumnName;
 				}
 			}
 			return "";

@@ -69,6 +69,15 @@ namespace Dot.StreamObject
 			return objProperties;
 		}
 
+		/// <summary>
+		/// Whether a name stands for this column, with or without its table prefix.
+		/// </summary>
+		internal bool Names(string cName)
+		{
+			cName = cName.Trim();
+			return cName != "" && (string.Equals(_TableName + "." + _ColumnName, cName, StringComparison.OrdinalIgnoreCase) || string.Equals(_ColumnName, cName, StringComparison.OrdinalIgnoreCase));
+		}
+
 		internal static AttributeMapping Of(PropertyInfo objProperty)
 		{
 			return (AttributeMapping)Attribute.GetCustomAttribute(objProperty, typeof(AttributeMapping));

@@ -265,8 +265,7 @@ namespace Ixlelin.Framework.Business
 			List<string> objTerms = new List<string>();
 			foreach (string cEach in cMode == "ZZLOOKUP_ANY_COLUMN" ? cColumn.Split(';') : new string[] { cColumn })
 			{
-				string cName = cEach.Trim();
-				AttributeMapping objMapping = _AttributeMappings.Find(objEach => cName != "" && (string.Equals(objEach.TableName + "." + objEach.ColumnName, cName, StringComparison.OrdinalIgnoreCase) || string.Equals(objEach.ColumnName, cName, StringComparison.OrdinalIgnoreCase)));
+				AttributeMapping objMapping = _AttributeMappings.Find(objEach => objEach.Names(cEach));
 				if (objMapping != null)
 				{
 					_Values.Add("%" + cData + "%");
