@@ -265,20 +265,28 @@ namespace Ixlelin.UserPanel
 			{
 				case "FIRST":
                     objRetrieveEntity.OrderBy(AVLMTBMEntity.Field.ITEM_NO, lOrderByAsc); 
+                    objRetrieveEntity.OrderBy(AVLMTBMEntity.Field.VEN_CODE, lOrderByAsc);
                     break;
 				case "LAST":
                     objRetrieveEntity.OrderBy(AVLMTBMEntity.Field.ITEM_NO, !lOrderByAsc); 
+                    objRetrieveEntity.OrderBy(AVLMTBMEntity.Field.VEN_CODE, !lOrderByAsc);
                     break;
 				case "NEXT":
                     if (_Entity.P_DATA == "") 
                     {
                         if (lOrderByAsc)
                         { 
-					        objCondition.GreaterThan(AVLMTBMEntity.Field.ITEM_NO, _Entity.ITEM_NO);
+					        objCondition.NewCondition().GreaterThan(AVLMTBMEntity.Field.ITEM_NO, _Entity.ITEM_NO);
+					        Condition objSameItem = objCondition.NewCondition();
+					        objSameItem.Equals(AVLMTBMEntity.Field.ITEM_NO, _Entity.ITEM_NO);
+					        objSameItem.GreaterThan(AVLMTBMEntity.Field.VEN_CODE, _Entity.VEN_CODE);
                         }
                         else
                         {
-					        objCondition.LessThan(AVLMTBMEntity.Field.ITEM_NO, _Entity.ITEM_NO);
+					        objCondition.NewCondition().LessThan(AVLMTBMEntity.Field.ITEM_NO, _Entity.ITEM_NO);
+					        Condition objSameItem = objCondition.NewCondition();
+					        objSameItem.Equals(AVLMTBMEntity.Field.ITEM_NO, _Entity.ITEM_NO);
+					        objSameItem.LessThan(AVLMTBMEntity.Field.VEN_CODE, _Entity.VEN_CODE);
                         }
                     }
                     else
@@ -293,17 +301,25 @@ namespace Ixlelin.UserPanel
                         }
                     }
                     objRetrieveEntity.OrderBy(AVLMTBMEntity.Field.ITEM_NO, lOrderByAsc); 
+                    objRetrieveEntity.OrderBy(AVLMTBMEntity.Field.VEN_CODE, lOrderByAsc);
                     break;
 				case "PREV":
                     if (lOrderByAsc)
                     { 
-					    objCondition.LessThan(AVLMTBMEntity.Field.ITEM_NO, _Entity.ITEM_NO);
+					    objCondition.NewCondition().LessThan(AVLMTBMEntity.Field.ITEM_NO, _Entity.ITEM_NO);
+					    Condition objSameItem = objCondition.NewCondition();
+					    objSameItem.Equals(AVLMTBMEntity.Field.ITEM_NO, _Entity.ITEM_NO);
+					    objSameItem.LessThan(AVLMTBMEntity.Field.VEN_CODE, _Entity.VEN_CODE);
                     }
                     else
                     {
-					    objCondition.GreaterThan(AVLMTBMEntity.Field.ITEM_NO, _Entity.ITEM_NO);
+					    objCondition.NewCondition().GreaterThan(AVLMTBMEntity.Field.ITEM_NO, _Entity.ITEM_NO);
+					    Condition objSameItem = objCondition.NewCondition();
+					    objSameItem.Equals(AVLMTBMEntity.Field.ITEM_NO, _Entity.ITEM_NO);
+					    objSameItem.GreaterThan(AVLMTBMEntity.Field.VEN_CODE, _Entity.VEN_CODE);
                     }
                     objRetrieveEntity.OrderBy(AVLMTBMEntity.Field.ITEM_NO, !lOrderByAsc); 
+                    objRetrieveEntity.OrderBy(AVLMTBMEntity.Field.VEN_CODE, !lOrderByAsc);
                     break;
 				case "CANCEL":
                     objRetrieveEntity.OrderBy(AVLMTBMEntity.Field.ITEM_NO, lOrderByAsc); 

@@ -316,7 +316,7 @@ namespace Ixlelin.UserPanel
 			catch (LogisticException objLogisticException)
 			{
 				// Business exceptions are added to the view so the user sees them; other
-				// exceptions are only logged.
+				// exceptions are shown as SystemError as well.
 				_UID02132AV.Exceptions.Add(objLogisticException);
 				ZZTrace.Error(ZFILE_NAME, objLogisticException);
 				//
@@ -334,6 +334,7 @@ namespace Ixlelin.UserPanel
 			}
 			catch (Exception objException)
 			{
+				_UID02132AV.Exceptions.Add(new LogisticException("UID02132A", "SystemError", objException.Message));
 				ZZTrace.Error(ZFILE_NAME, objException);
 				//
 				// This code for Rollback

@@ -410,17 +410,17 @@ namespace Ixlelin.UserPanel
 			foreach (VContexts oItem in objCDF.ZZCDFS)
 			{
 				// The control type is picked per definition. "D" in CDF_TP_CODE gives a date box,
-				// and "L" or "N" in CDF_CODE give a checkbox or float box. Anything else becomes a
+				// and "L" or "N" in CDF_TP_CODE give a checkbox or float box. Anything else becomes a
 				// plain text box.
 				if (oItem.getValue("CDF_TP_CODE") == "D")
 				{
 					objCDFCaption = new WebDateBox();
 				}
-				else if (oItem.getValue("CDF_CODE") == "L") // set to logic and checkbox
+				else if (oItem.getValue("CDF_TP_CODE") == "L") // set to logic and checkbox
 				{
 					objCDFCaption = new WebCheckBox();
 				}
-				else if (oItem.getValue("CDF_CODE") == "N")
+				else if (oItem.getValue("CDF_TP_CODE") == "N")
 				{
 					objCDFCaption = new WebFloatBox();
 				}

@@ -22,8 +22,10 @@ namespace UID02132A.Tests
 		[Fact]
 		public void OpenPage_ShowsFirstRecordWithFormLookupToolbarListAndSecurityBlockByRight()
 		{
+			Execute("INSERT INTO ZZCDF VALUES ('UID02132A', 'FLAG', 'L', 'Flag', '', 1, 0, 'ADDNEW,UPDATE', 'YES', 108600)");
 			string cHtml = Request("ZZLiveBlock", ADMIN);
 			Assert.Equal("", Errors(cHtml));
+			Assert.Contains("type=\"checkbox\"", Tag(cHtml, "Txt_CDF_FLAG"));
 			Assert.Equal("P-1001", Field(cHtml, "Txt_AVLMTBM_ITEM_NO"));
 			Assert.Equal("Hex bolt M8", Field(cHtml, "Txt_VARIABLE_ITEM_NAME01"));
 			Assert.Equal("Acme Supply", Field(cHtml, "Txt_VARIABLE_VEN_NAME01"));
@@ -51,7 +53,7 @@ namespace UID02132A.Tests
 		}
 
 		[Fact]
-		public void Navigate_MovesByItemAndStopsAtBothEnds()
+		public void Navigate_MovesByItemAndVendorAndStopsAtBothEnds()
 		{
 			Assert.Equal("P-1003", Field(Post(ADMIN, "ZZEventArgs", "LAST"), "Txt_AVLMTBM_ITEM_NO"));
 			string cHtml = Keys(ADMIN, "NEXT", "P-1003", "V-03");
@@ -60,7 +62,9 @@ namespace UID02132A.Tests
 			cHtml = Keys(ADMIN, "PREV", "P-1003", "V-03");
 			Assert.Equal("P-1002", Field(cHtml, "Txt_AVLMTBM_ITEM_NO"));
 			Assert.Equal("Northern Fasteners", Field(cHtml, "Txt_VARIABLE_VEN_NAME01"));
-			Assert.Equal("P-1002", Field(Keys(ADMIN, "NEXT", "P-1001", "V-01"), "Txt_AVLMTBM_ITEM_NO"));
+			cHtml = Keys(ADMIN, "NEXT", "P-1001", "V-01");
+			Assert.Equal("P-1001/V-02", Field(cHtml, "Txt_AVLMTBM_ITEM_NO") + "/" + Field(cHtml, "Txt_AVLMTBM_VEN_CODE"));
+			Assert.Equal("V-01", Field(Keys(ADMIN, "PREV", "P-1001", "V-02"), "Txt_AVLMTBM_VEN_CODE"));
 			Assert.Contains("DataBOF", Errors(Keys(ADMIN, "PREV", "P-1001", "V-01")));
 			Assert.Equal("V-01", Field(Keys(ADMIN, "FIRST", "P-1003", "V-03"), "Txt_AVLMTBM_VEN_CODE"));
 			cHtml = Keys(ADMIN, "CANCEL", "P-1003", "", "ZZEventStatus", "VIEW", "ZZVIEW_STATUS_CODE", "ADDNEW");
@@ -75,7 +79,7 @@ namespace UID02132A.Tests
 			Assert.Equal("P-1003", Field(Post(ADMIN, "ZZEventArgs", "FIRST"), "Txt_AVLMTBM_ITEM_NO"));
 			Assert.Equal("P-1002", Field(Keys(ADMIN, "NEXT", "P-1003", "V-03"), "Txt_AVLMTBM_ITEM_NO"));
 			Assert.Equal("P-1001", Field(Post(ADMIN, "ZZEventArgs", "LAST"), "Txt_AVLMTBM_ITEM_NO"));
-			Assert.Equal("P-1002", Field(Keys(ADMIN, "PREV", "P-1001", "V-01"), "Txt_AVLMTBM_ITEM_NO"));
+			Assert.Equal("P-1001", Field(Keys(ADMIN, "PREV", "P-1001", "V-01"), "Txt_AVLMTBM_ITEM_NO"));
 		}
 
 		[Fact]
@@ -205,6 +209,8 @@ namespace UID02132A.Tests
 			Assert.Contains("VEN_CODE DataNotFd V-09", Errors(cHtml));
 			Assert.Contains("DataExist", Errors(Keys(ADMIN, "ADDNEW", "P-1001", "V-01", "Txt_AVLMTBM_STATUS_CODE", "ACTIVE")));
 			Assert.Contains("NotAddnewRight", Errors(Keys(VIEWER, "ADDNEW", "P-1002", "V-01", "Txt_AVLMTBM_STATUS_CODE", "ACTIVE")));
+			Execute("CREATE TRIGGER FAIL_ADD BEFORE INSERT ON AVLMTBM BEGIN SELECT RAISE(ABORT, 'disk failure'); END");
+			Assert.Contains("<li>UID02132A SystemError", Keys(ADMIN, "ADDNEW", "P-1002", "V-01", "Txt_AVLMTBM_STATUS_CODE", "ACTIVE"));
 			Assert.Equal(4L, Scalar("SELECT COUNT(*) FROM AVLMTBM"));
 		}
 
@@ -241,7 +247,7 @@ namespace UID02132A.Tests
 		{
 			string cHtml = Keys(ADMIN, "DELETE", "P-1001", "V-01", "ZZEventStatus", "VIEW");
 			Assert.Equal("", Errors(cHtml));
-			Assert.Equal("P-1002", Field(cHtml, "Txt_AVLMTBM_ITEM_NO"));
+			Assert.Equal("P-1001/V-02", Field(cHtml, "Txt_AVLMTBM_ITEM_NO") + "/" + Field(cHtml, "Txt_AVLMTBM_VEN_CODE"));
 			Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM AVLMTBM WHERE ITEM_NO = 'P-1001' AND VEN_CODE = 'V-01'"));
 		}
 
@@ -278,7 +284,7 @@ namespace UID02132A.Tests
 		{
 			Assert.Equal("", Field(Keys(CLERK, "", "P-1002", "V-02"), "Txt_AVLMTBM_CERT_NO"));
 			Assert.Equal("C-0003", Field(Keys(ADMIN, "", "P-1002", "V-02"), "Txt_AVLMTBM_CERT_NO"));
-			Assert.Equal("P-1003", Field(Keys(CLERK, "NEXT", "P-1001", "V-01"), "Txt_AVLMTBM_ITEM_NO"));
+			Assert.Equal("P-1003", Field(Keys(CLERK, "NEXT", "P-1001", "V-02"), "Txt_AVLMTBM_ITEM_NO"));
 			Assert.Equal("P-1001", Field(Keys(CLERK, "PREV", "P-1003", "V-03"), "Txt_AVLMTBM_ITEM_NO"));
 			string cHtml = Post(CLERK, "ZZEventArgs", "LOOKUP", "Txt_Quick_Field", "ZZLOOKUP_ANY_COLUMN", "Txt_Quick_Lookup", "P-1002");
 			Assert.Equal("", Field(cHtml, "Txt_AVLMTBM_ITEM_NO"));
